@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using GameAnalyticsSDK;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms.Impl;
 
 public class HudScript : MonoBehaviour {
 	private bool reviveloadflag = false;
@@ -534,7 +533,7 @@ public class HudScript : MonoBehaviour {
 		levelFailComplete.gameObject.SetActive(true);
 	}
 
-	private GameObject fireButtons;
+	public GameObject fireButtons;
 
 	/// <summary>
 	/// Responsible for back button pressed on pause screen .

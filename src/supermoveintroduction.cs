@@ -11,7 +11,7 @@ public class supermoveintroduction : MonoBehaviour
 	void Start()
 	{
 		// Runs once at Start, only in Escape mode on level 4 with saved escape level 4.
-		if (PreferenceManager.getEscapeLevel() == 4 && Constants.SelectedGameMode == GameMode.Escape && Constants.Selected_Level == 4)
+		if (PreferenceManager.getEscapeLevel() == 4 && Constants.SelectedGameMode == Constants.GAME_MODE.ESCAPE && Constants.Selected_Level == 4)
 		{
 			SuperMoveButton.SetActive(true);
 			supermoveEnemies.SetActive(true);

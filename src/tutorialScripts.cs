@@ -141,6 +141,7 @@ public class tutorialScripts : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
+		button_tray_colliders = button_tray.GetComponentsInChildren<tk2dUIItem>();
 		if (Constants.Selected_Level == 1)
 		{
 			// Sideways input and camera rotation stay locked until Enemy2Death releases them.

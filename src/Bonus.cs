@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Bonus : MonoBehaviour
+{
+	public int value;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraFollowExample : MonoBehaviour
+{
+	public bool FollowRotation = true;
+
+	public static CameraFollowExample GetInstance()
+	{
+		return FindObjectOfType<CameraFollowExample>();
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HintsSerialActivation : MonoBehaviour
+{
+	public int currentHintnumber;
+}
