@@ -9,20 +9,23 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public static class Engine {
-		public const float Step = 0.02f;
+		/// <summary>Exact in binary, so clocks that add it up land on whole seconds.</summary>
+		public const float Step = 1f / 64;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> routines = new List<Coroutine>();
 		internal static List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		internal static int frame;
 
 		/// <summary>Clears the scene, PlayerPrefs, clocks and tweens, and the statics of the given assemblies, as a new start does.</summary>
-		public static void Reset(params Assembly[] game) {
+		/// <summary>Runs the static initializers again, which reflection's Invoke no longer does.</summary>
+		public static unsafe void Reset(params Assembly[] game) {
 			foreach (var type in game.Append(typeof(Engine).Assembly).SelectMany(a => a.GetTypes()))
-				if (!type.IsGenericTypeDefinition) type.TypeInitializer?.Invoke(null, null);
+				if (!type.IsGenericTypeDefinition && type.TypeInitializer != null)
+					((delegate*<void>)type.TypeInitializer.MethodHandle.GetFunctionPointer())();
 		}
 
 		public static void Run(float seconds) {
-			for (float done = 0; done < seconds - Step / 2; done += Step) Frame(Step);
+			for (int i = 0; i < Math.Round(seconds / Step); i++) Frame(Step);
 		}
 
 		public static void Frame(float seconds) {
