@@ -50,7 +50,7 @@ public static class CommandRunner
 		}
 		catch (Exception e)
 		{
-			Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
+			Console.WriteLine("failed: " + (e is TargetInvocationException ? e.InnerException : e).Message);
 		}
 		Changes(true);
 	}

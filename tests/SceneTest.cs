@@ -20,10 +20,12 @@ public abstract class SceneTest
 		Do("wait 0.6");
 	}
 
-	protected static void Do(params string[] lines)
+	/// <summary>Runs the commands; none may fail.</summary>
+	protected void Do(params string[] lines)
 	{
 		foreach (var line in lines)
 			CommandRunner.Run(line);
+		Assert.DoesNotContain("failed: ", Printed);
 	}
 
 	protected static GameObject O(string name) => CommandRunner.Find(name);
