@@ -100,7 +100,6 @@ public static class GameScene
 		hud.playerWin = C<AudioSource>("PlayerWin", hud.gameObject);
 		hud.playerLoose = C<AudioSource>("PlayerLoose", hud.gameObject);
 		hud.levelUpSound = C<AudioSource>("LevelUpSound", hud.gameObject);
-		hud.hudCamera = C<tk2dCamera>("HudCamera", hud.gameObject);
 		hud.cameraEffect = O("CameraEffect", null, false);
 		hud.cameraEffect2 = O("CameraEffect2", null, false);
 		hud.person_body_mesh = C<SkinnedMeshRenderer>("PlayerBody", player);

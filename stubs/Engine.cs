@@ -16,8 +16,10 @@ namespace UnityEngine {
 		internal static List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		internal static int frame;
 
-		/// <summary>Clears the scene, PlayerPrefs, clocks and tweens, and the statics of the given assemblies, as a new start does.</summary>
-		/// <summary>Runs the static initializers again, which reflection's Invoke no longer does.</summary>
+		/// <summary>
+		/// Clears the scene, PlayerPrefs, clocks and tweens, and the statics of the given assemblies, as a
+		/// new start does, by running every static initializer's code again (reflection's Invoke no longer does).
+		/// </summary>
 		public static unsafe void Reset(params Assembly[] game) {
 			foreach (var type in game.Append(typeof(Engine).Assembly).SelectMany(a => a.GetTypes()))
 				if (!type.IsGenericTypeDefinition && type.TypeInitializer != null)

@@ -109,8 +109,6 @@ namespace UnityEngine {
 		public void SetFloat(string name, float value) => values[name] = value;
 		public void SetInteger(string name, int value) => values[name] = value;
 		public void SetTrigger(string name) => values[name] = true;
-		public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0;
-		public int GetInteger(string name) => values.TryGetValue(name, out var v) ? (int)v : 0;
 	}
 
 	/// <summary>Keeps the destination it is given; there is no path finding.</summary>
