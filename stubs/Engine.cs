@@ -108,7 +108,7 @@ namespace UnityEngine {
 			activeSelf = value;
 			foreach (var (g, was) in tree.Where(t => t.was != t.g.activeInHierarchy))
 				foreach (var b in g.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList()) {
-					if (!value) foreach (var c in Engine.routines.Where(c => c.owner == b)) c.done = true;
+					if (!value) foreach (var c in Engine.routines.Where(c => c.owner == b).ToList()) b.StopCoroutine(c);
 					Engine.Send(b, value ? "OnEnable" : "OnDisable");
 				}
 		}
