@@ -22,12 +22,12 @@ public static class GameScene
 	}
 
 	/// <summary>A panel that starts hidden: position 0 is on screen, 1 off it.</summary>
-	static GameObject Panel(string name, GameObject parent = null)
+	static AnimateTweenUsingPositionArray Panel(string name, GameObject parent = null)
 	{
 		var panel = C<AnimateTweenUsingPositionArray>(name, parent);
 		panel.positions = new[] { Vector3.zero, new Vector3(0, 10, 0) };
 		panel.transform.localPosition = panel.positions[1];
-		return panel.gameObject;
+		return panel;
 	}
 
 	static GameObject Guard(string name, float x, bool active = true)
@@ -89,13 +89,13 @@ public static class GameScene
 		var joystick = C<CNJoystick>("Joystick", items);
 		hud.pausePanel = O("PausePanel", hud.gameObject, false);
 		hud.levelFailComplete = O("LevelFailComplete", hud.gameObject, false);
-		hud.MissionScreen = Panel("MissionScreen", hud.gameObject).GetComponent<AnimateTweenUsingPositionArray>();
+		hud.MissionScreen = Panel("MissionScreen", hud.gameObject);
 		hud.missionDetail = C<TextMesh>("MissionText", hud.MissionScreen.gameObject);
 		hud.missionDetail1 = C<TextMesh>("MissionNight", hud.MissionScreen.gameObject);
-		hud.EquipPanel = Panel("EquipPanel", hud.gameObject).GetComponent<AnimateTweenUsingPositionArray>();
-		hud.LevelUp = Panel("LevelUp", hud.gameObject).GetComponent<AnimateTweenUsingPositionArray>();
+		hud.EquipPanel = Panel("EquipPanel", hud.gameObject);
+		hud.LevelUp = Panel("LevelUp", hud.gameObject);
 		hud.levelUpScreenVal = C<TextMesh>("LevelUpValue", hud.LevelUp.gameObject);
-		hud.RateUs = Panel("RateUs", hud.gameObject).GetComponent<AnimateTweenUsingPositionArray>();
+		hud.RateUs = Panel("RateUs", hud.gameObject);
 		hud.FollowMe = C<AudioSource>("FollowMe", hud.gameObject);
 		hud.playerWin = C<AudioSource>("PlayerWin", hud.gameObject);
 		hud.playerLoose = C<AudioSource>("PlayerLoose", hud.gameObject);
@@ -107,7 +107,7 @@ public static class GameScene
 		hud.spawnManager = spawnManager;
 		hud.zoneId = "rewardedVideo";
 
-		var keypad = Panel("Keypad").AddComponent<passwordpanel>();
+		var keypad = Panel("Keypad").gameObject.AddComponent<passwordpanel>();
 		keypad.Password = C<TextMesh>("Entry", keypad.gameObject);
 		keypad.Correct = C<TextMesh>("CorrectText", keypad.gameObject, false);
 		keypad.Wrong = C<TextMesh>("WrongText", keypad.gameObject, false);
@@ -121,7 +121,7 @@ public static class GameScene
 		bribe.ShoutSprite = O("ShoutSprite", bribe.gameObject);
 		bribe.BribeText = O("BribeText", bribe.gameObject, false);
 
-		var conversation = Panel("Conversation").AddComponent<conversationscript>();
+		var conversation = Panel("Conversation").gameObject.AddComponent<conversationscript>();
 		conversation.textmesh = C<TextMesh>("ConversationText", conversation.gameObject);
 		conversation.obj = bribe;
 		conversation.Message = "Follow me, I know the way out.";
