@@ -170,10 +170,9 @@ public class HudScript : MonoBehaviour {
 	 * */
 	public void onTimePicked(int val){
 		TimeToComplete_Timer += val;
-		// Recomputes the drain rate from the time left rather than the full time. Example: with 20
-		// seconds left, a pickup of 10 gives 30 and a rate of 1/30, while the bar keeps its
-		// current width.
-		rate = 1f / (TimeToComplete_Timer * 1f);
+		// Recomputes the drain rate so the bar's current width lasts for the time left. Example:
+		// with 20 seconds left and the bar at 0.4, a pickup of 10 gives 30 and a rate of 0.4/30.
+		rate = i_timerBar / (TimeToComplete_Timer * 1f);
 	}
 	/**
 	 * updates the health bar when the player is hit.
@@ -209,8 +208,8 @@ public class HudScript : MonoBehaviour {
 			yield return new WaitForSeconds(1);
 		}
 		// isGameOver is set false only by a level win, so a timer that runs out after a win does
-		// not trigger the fail sequence.
-		if(Constants.isGameOver){
+		// not trigger the fail sequence. Survival has no time limit.
+		if(Constants.isGameOver && Constants.SelectedGameMode != Constants.GAME_MODE.SURVIVAL){
 			gameOver ();
 		}
 	}
@@ -328,6 +327,9 @@ public class HudScript : MonoBehaviour {
 	/// responsible for showing game over details
 	/// </summary>
 	public void gameOver(){
+		// The countdown stops with the fail, so it cannot fail the level again; revive restarts it.
+		if(timerRoutine != null)
+			StopCoroutine(timerRoutine);
 		Methods.resumeGame ();
 		playerLoose.Play ();
 		Invoke ("ResumeBgMusic", 5f);
@@ -631,10 +633,11 @@ public class HudScript : MonoBehaviour {
 				StopCoroutine(timerProgressRoutine);
 			timerProgressRoutine = StartCoroutine(TimerProgress());
 			// StartCoroutine runs each routine up to its first yield, so startTimer has already
-			// loaded timeToComplete and shown it. These two writes then take effect from the next
-			// tick, and the countdown continues from 300.
+			// loaded timeToComplete and shown it. These writes then take effect from the next
+			// tick: the countdown continues from 300 and the full bar drains over the same time.
 			i_timerBar = 1f;
 			TimeToComplete_Timer = 300;
+			rate = 1f / (TimeToComplete_Timer * 1f);
 			// The next ad is requested 10 seconds after the revive ad is shown.
 			Invoke("loadAd",10);			
 		} else {

@@ -35,7 +35,7 @@ public class keyPopup : MonoBehaviour
 
 	void HideKeyAndGernadeMsg()
 	{
-		iTween.Stop(keyicon);
+		iTween.Stop(HandAnim);
 		HandAnim.SetActive(false);
 		keymsg.gameObject.SetActive(false);
 	}

@@ -90,6 +90,9 @@ public class passwordpanel : MonoBehaviour
 
 	void BackFromPanel()
 	{
+		// A wrong entry's pending DisableTexts would pause the game after the panel has closed.
+		CancelInvoke("DisableTexts");
+		Wrong.gameObject.SetActive(false);
 		ResumeGame();
 		gameObject.GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(1, false, 0f);
 		// Leaving discards the entered digits.

@@ -185,6 +185,8 @@ namespace UnityEngine {
 		}
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
+
+		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 	}
 
 	public class Coroutine {

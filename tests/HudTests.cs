@@ -24,6 +24,8 @@ public class HudTests : SceneTest
 	{
 		Load(2, Constants.GAME_MODE.SURVIVAL);
 		Assert.False(Shown("SuperMove") || Shown("TimePanel"));
+		Do("Hud onMissionContinuePressed", "wait 62");
+		Assert.DoesNotContain("PlayerLoose", Printed);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, C<Rigidbody>("Level4Door").constraints);
 		Load(13);
 		Do("Hud onMissionContinuePressed", "wait 9.9");
@@ -77,8 +79,8 @@ public class HudTests : SceneTest
 		Do("Hud onMissionContinuePressed", "Hud onPlayerHit 40 100");
 		Assert.Equal(0.6f, C<tk2dUIProgressBar>("HealthBar").Value, 3);
 		Assert.DoesNotContain("PlayerLoose", Printed);
-		Do("Hud onPlayerHit 0 100");
-		Assert.Contains("sound: PlayerLoose", Printed);
+		Do("Hud onPlayerHit 0 100", "wait 65");
+		Assert.Equal(2, Printed.Split("sound: PlayerLoose").Length);
 	}
 
 	[Fact]

@@ -28,9 +28,10 @@ public class LevelTests : SceneTest
 		Assert.DoesNotContain("sound: PlayerWin", Printed);
 		Do("wait 0.5");
 		Assert.Contains("sound: PlayerWin", Printed);
-		Do("Keypad PauseGame", "Keypad BackFromPanel");
+		Do("Keypad PauseGame", "Keypad OnBackPressed", "Keypad CheckPassword", "Keypad BackFromPanel", "wait 0.6");
 		Assert.Equal("", Text("Entry"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.False(Shown("WrongText"));
 	}
 
 	[Fact]
