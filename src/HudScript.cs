@@ -172,7 +172,7 @@ public class HudScript : MonoBehaviour {
 		TimeToComplete_Timer += val;
 		// Recomputes the drain rate so the bar's current width lasts for the time left. Example:
 		// with 20 seconds left and the bar at 0.4, a pickup of 10 gives 30 and a rate of 0.4/30.
-		rate = i_timerBar / (TimeToComplete_Timer * 1f);
+		rate = i_timerBar / TimeToComplete_Timer;
 	}
 	/**
 	 * updates the health bar when the player is hit.
@@ -217,7 +217,7 @@ public class HudScript : MonoBehaviour {
 	IEnumerator TimerProgress(){
 		// The bar drains a fraction of its width per scaled second. With timeToComplete 60 the
 		// rate is 1/60, so a full bar empties in 60 seconds.
-		rate = 1f / (timeToComplete * 1f);
+		rate = 1f / timeToComplete;
 		i_timerBar = 1f;
 		while(i_timerBar > 0){
 			i_timerBar -= (Time.deltaTime * rate);
@@ -637,7 +637,7 @@ public class HudScript : MonoBehaviour {
 			// tick: the countdown continues from 300 and the full bar drains over the same time.
 			i_timerBar = 1f;
 			TimeToComplete_Timer = 300;
-			rate = 1f / (TimeToComplete_Timer * 1f);
+			rate = 1f / TimeToComplete_Timer;
 			// The next ad is requested 10 seconds after the revive ad is shown.
 			Invoke("loadAd",10);			
 		} else {
