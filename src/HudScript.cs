@@ -128,7 +128,6 @@ public class HudScript : MonoBehaviour {
 		foreach( GameObject disabledObj in list){ 
 			disabledObj.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 		}
-		return ;
 	}
 
 	// unsubscribe from the player script game over event
@@ -460,13 +459,11 @@ public class HudScript : MonoBehaviour {
 				
 		// Values of cash bonus objects still in the scene are added to the level's cash before it
 		// is saved.
-		int temp_cash = PreferenceManager.getPlayerCash ();
-		
 		foreach(GameObject blnsObj in GameObject.FindGameObjectsWithTag("CashBonus")){
 			collectedCash += blnsObj.GetComponent<Bonus>().value;
 		}
 		
-		PreferenceManager.setPlayerCash (temp_cash + collectedCash);
+		PreferenceManager.setPlayerCash (PreferenceManager.getPlayerCash () + collectedCash);
 		GAManager.Instance.LogDesignEvent( "SplashStart:MainMenuScreen:PlayButtonMainMenu:LevelScreen:Mission"+Constants.Selected_Level+":Success");
 		GAManager.Instance.LogDesignEvent( "Mission"+Constants.Selected_Level+":Success");
 		GAManager.Instance.LogProgressionEvent( 
@@ -500,7 +497,7 @@ public class HudScript : MonoBehaviour {
 			LeanTween.moveLocalY(cameraEffect, 1.36f, 2f).onComplete += SlowZoom;
 			// The camera tween chain, SlowZoom then RotateCameraInvoker, ends by showing the
 			// result screen.
-			player.GetComponent<Animator>().SetInteger("State",4*5);
+			player.GetComponent<Animator>().SetInteger("State",20);
 		} else {
 			yield return new WaitForSeconds(2f);
 			// A stored level of 0 never shows the level up screen. The stored value is then raised
