@@ -6,7 +6,7 @@ public class tunnelpassgae : MonoBehaviour
 	public Vector3 end_position_offset;
 	public GameObject fadeIn;
 	private AudioSource fadeInSound;
-	private Vector3 playertransform;
+	private Vector3 playerLocalPosition;
 
 	void Start()
 	{
@@ -21,7 +21,7 @@ public class tunnelpassgae : MonoBehaviour
 	{
 		if (other.gameObject.tag == Constants.TANK3D_TAG_PLAYER)
 		{
-			playertransform = other.gameObject.transform.localPosition;
+			playerLocalPosition = other.gameObject.transform.localPosition;
 			fadeIn.SetActive(true);
 			// The agent is off during the jump so it cannot snap the player back.
 			other.gameObject.GetComponent<NavMeshAgent>().enabled = false;
@@ -29,7 +29,7 @@ public class tunnelpassgae : MonoBehaviour
 			Invoke("tempfunction", 1f);
 			// The parent moves by end_position_offset; 0.3 s later the child's saved local
 			// position is restored.
-			other.gameObject.transform.parent.transform.position += end_position_offset;
+			other.gameObject.transform.parent.position += end_position_offset;
 			StartCoroutine(EnableNavMesh(other));
 		}
 	}
@@ -37,7 +37,7 @@ public class tunnelpassgae : MonoBehaviour
 	IEnumerator EnableNavMesh(Collider obj)
 	{
 		yield return new WaitForSeconds(0.3f);
-		obj.gameObject.transform.localPosition = playertransform;
+		obj.gameObject.transform.localPosition = playerLocalPosition;
 		obj.gameObject.GetComponent<NavMeshAgent>().enabled = true;
 	}
 
