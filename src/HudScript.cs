@@ -366,7 +366,7 @@ public class HudScript : MonoBehaviour {
 		} else {
 			yield return new WaitForSeconds(2f);
 		}
-		levelFailComplete.gameObject.SetActive(true);
+		levelFailComplete.SetActive(true);
 		
 		GAManager.Instance.LogDesignEvent( "SplashStart:MainMenuScreen:PlayButtonMainMenu:LevelScreen:Mission"+Constants.Selected_Level+":Fail");
 		GAManager.Instance.LogDesignEvent( "Mission"+Constants.Selected_Level+":Fail");
@@ -506,7 +506,7 @@ public class HudScript : MonoBehaviour {
 				ShowLevelUpScreen(PreferenceManager.getXP_LEVEL());
 				Constants.level = PreferenceManager.getXP_LEVEL();
 			}
-			levelFailComplete.gameObject.SetActive(true);
+			levelFailComplete.SetActive(true);
 		}
 	}
 
@@ -529,7 +529,7 @@ public class HudScript : MonoBehaviour {
 			ShowLevelUpScreen(PreferenceManager.getXP_LEVEL());
 			Constants.level = PreferenceManager.getXP_LEVEL();
 		}
-		levelFailComplete.gameObject.SetActive(true);
+		levelFailComplete.SetActive(true);
 	}
 
 	public GameObject fireButtons;
